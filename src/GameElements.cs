@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameElements : MonoBehaviour
+{
+    public Game game
+    {
+        get
+        {
+            return FindObjectOfType<Game>();
+        }
+    }
+}
