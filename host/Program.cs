@@ -42,7 +42,7 @@ public static class Program
         }
         using (StreamWriter writer = new StreamWriter(prefsFile))
         {
-            foreach (var pref in PlayerPrefs.values)
+            foreach (System.Collections.Generic.KeyValuePair<string, object> pref in PlayerPrefs.values)
             {
                 writer.WriteLine(pref.Key + "\t" + (pref.Value is int ? "int" : "float") + "\t" + ((IFormattable)pref.Value).ToString(null, CultureInfo.InvariantCulture));
             }
