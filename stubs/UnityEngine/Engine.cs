@@ -32,11 +32,10 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects.FindAll(o => o.transform.parent == null))
             {
-                Object.Destroy(go);
+                Object.Destroy(go);                 // Takes its children with it
             }
-            objects.Clear();
             timers.Clear();
             loads.Clear();
             pendingScene = null;
