@@ -214,6 +214,10 @@ public static class Commands
     static void Touch(bool enter, string triggerName, string tag)
     {
         GameObject trigger = FindObject(triggerName);
+        if (!trigger.activeInHierarchy)
+        {
+            throw new ArgumentException(triggerName + " is not in play"); // Unity sends no contact to an inactive trigger
+        }
         GameObject other = tag == null
             ? Engine.objects.Find(go => go.tag == "Player" && go.activeInHierarchy && go.GetComponent<Collider>() != null)
             : Engine.objects.Find(go => go.name == tag + "Collider");

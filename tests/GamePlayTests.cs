@@ -117,7 +117,9 @@ public class GamePlayTests
     {
         Play.Fresh();
         Play.Level(0, 0, 0);
-        Play.Run("click GeneralController.btnEvents Ok", "enter Level0Fail");
+        Play.Run("click GeneralController.btnEvents Ok", "enter Level3Fail");
+        Assert.False(Play.Get<GeneralModel>().isGameOver);
+        Play.Run("enter Level0Fail");
         Assert.True(Play.Get<GeneralModel>().isGameOver);
         Assert.Equal("Game over: the bus crashed!", Play.Get<Text>("LevelFailedText").text);
         Assert.Equal("LevelFailedSound", Play.Get<AudioSource>("LevelsSource").clip.name);
