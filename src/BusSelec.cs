@@ -131,6 +131,7 @@ public class BusSelec : MonoBehaviour {
                 BuyBtn.SetActive(true);
                 Required.SetActive(true);
                 Locked.SetActive(true);
+                RewardBtn.SetActive(false);
             }
             else
             {

@@ -188,6 +188,10 @@ public class LevelController : GameElements {
     {
         game.model.general.MoneyCollected.gameObject.SetActive(false);
         game.model.general.MoneyCollected1.gameObject.SetActive(false);
+        if (currentDestination < game.view.level.level_no[game.model.general.selected_level].destination_point.Length)
+        {
+            game.model.general.player_vehicles[game.model.general.selected_vehicle].GetComponent<Rigidbody>().isKinematic = false;//Releasing the Bus After the Fare
+        }
         if (currentDestination == 1)//First Destination Check
         {
             if (game.model.general.selected_vehicle == 0)

@@ -152,6 +152,7 @@ public class LevelSelection : MonoBehaviour
         if (name == "Cross")
         {
             LevelLocked.SetActive(false);
+            isFirstTime = false; // Shows the last unlocked level without selecting it
             SetTheLastUnlockedLevel();
         }
         else if(name =="Back")

@@ -84,6 +84,8 @@ public class MainMenu : MonoBehaviour
     private void SoundVolumeSetting()
     {
       
+            ad.mute = PlayerPrefs.GetInt("SoundSystem") == 1;                                   // Saved Mute States
+            Camera.main.GetComponent<AudioSource>().mute = PlayerPrefs.GetInt("MusicSystem") == 1;
 
             if (PlayerPrefs.GetInt("StartMusicVolume") == 1)
             {

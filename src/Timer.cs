@@ -48,7 +48,7 @@ public class Timer : GameElements
 
     public void updateTime()
     {
-        timeStart -= Time.deltaTime;
+        timeStart = Mathf.Max(timeStart - Time.deltaTime, 0f); // Stops at zero, never below
         TimeConsumeInLevel += Time.deltaTime;
         int minutes = Mathf.FloorToInt(timeStart / 60F);
         int seconds = Mathf.FloorToInt(timeStart - minutes * 60);

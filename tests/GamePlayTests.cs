@@ -61,6 +61,9 @@ public class GamePlayTests
         Assert.Equal(24, PlayerPrefs.GetFloat("Money"));
         Assert.Equal("24", Play.Get<Text>("MoneyText").text);
         Assert.False(Play.Shown("MoneyCollected"));
+        Play.Get<LevelModel>().isSimple = true;
+        Play.Park("Level0Stop2");
+        Assert.False(Play.Get<Rigidbody>("Bus1").isKinematic);
     }
 
     [Fact]
@@ -100,6 +103,7 @@ public class GamePlayTests
         Assert.Equal(1, Play.Get<Timer>().currentMedals);
         Assert.False(Play.Shown("HudMedal1"));
         Play.Run("set Timer.timeStart 1", "wait 2");
+        Assert.Equal("00:00", Play.Get<Text>("TimerText").text);
         Assert.True(Play.Shown("TimesUpPanel"));
         Assert.True(Play.Shown("RewardVideoPanel"));
         Assert.Equal(1, Play.Count("log: TimesUp"));
@@ -261,7 +265,9 @@ public class GamePlayTests
         Play.Run("enter Level0TrafficSensor traffic");
         Assert.True(traffic.isStopped);
         Assert.True(Play.Get<Rigidbody>("Level0Traffic").isKinematic);
-        Play.Run("exit Level0TrafficSensor traffic");
+        Play.Run("enter Level0TrafficSensor playerCar", "exit Level0TrafficSensor traffic");
+        Assert.True(traffic.isStopped);
+        Play.Run("exit Level0TrafficSensor playerCar");
         Assert.False(traffic.isStopped);
         float x = Play.Obj("Level0Walker").transform.position.x;
         Play.Run("wait 1");

@@ -78,6 +78,8 @@ public class MenuTests
         Assert.False(Play.Get<MainMenu>().ad.mute);
         Commands.Open("MainMenu");
         Assert.Equal(0.2f, Camera.main.GetComponent<AudioSource>().volume);
+        Assert.True(Camera.main.GetComponent<AudioSource>().mute);
+        Assert.False(Play.Get<MainMenu>().ad.mute);
     }
 
     [Fact]
@@ -149,8 +151,9 @@ public class MenuTests
         Assert.True(Play.Shown("Level1Stars1"));
         Assert.True(Play.Shown("Level5Stars0"));
         Assert.Equal("LevelPressed2", Play.Get<Image>("Level2Button").sprite.name);
-        Play.Run("click LevelSelection.makeLevelSelected 5");
+        Play.Run("click LevelSelection.makeLevelSelected 5", "click LevelSelection.ChangeEvents Cross");
         Assert.Equal("LevelSelection", Engine.sceneName);
+        Assert.False(Play.Shown("LevelLocked"));
         Play.Run("click LevelSelection.makeLevelSelected 1");
         Assert.Equal("ModeSelection", Engine.sceneName);
         Assert.Equal(1, LevelSelection.levelSelected);

@@ -108,6 +108,11 @@ namespace UnityEngine
         {
             return (int)Math.Floor(f);
         }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
     }
 
     public enum Space
