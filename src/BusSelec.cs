@@ -160,16 +160,14 @@ public class BusSelec : MonoBehaviour {
     }
     public void SuccessfulPurchase()
     {
-        int val = index;
-
         // With 1200 cached and a price of 1000, Money becomes 200, the bus key is set to 1, and
         // CheckPurchase redraws it as owned.
-        if (availableAmount >= BusRate[val])
+        if (availableAmount >= BusRate[index])
         {   
             Debug.Log("You Can Purchase This bus");
-            PlayerPrefs.SetFloat("Money", (PlayerPrefs.GetFloat("Money") - BusRate[val]));
-            PlayerPrefs.SetInt("Bus"+ val.ToString(), 1);
-            CheckPurchase(val);
+            PlayerPrefs.SetFloat("Money", (PlayerPrefs.GetFloat("Money") - BusRate[index]));
+            PlayerPrefs.SetInt("Bus"+ index.ToString(), 1);
+            CheckPurchase(index);
         }
         else
         {

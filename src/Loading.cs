@@ -23,7 +23,7 @@ public class Loading : MonoBehaviour
 
     void Update()
     {
-        bar.fillAmount = (float)m_Async.progress;
+        bar.fillAmount = m_Async.progress;
 
 
         if (m_Async.progress > 0.5f && !isAdd)
