@@ -31,14 +31,14 @@ public class LevelCompleteTrigger : GameElements
             game.model.general.Parking.value += Time.deltaTime;
             if (game.model.general.Parking.value > 0.9f)
             {
-                LevelCoplete();
+                LevelComplete();
 
                 isComplete = true;
             }
         }
     }
 
-    private void LevelCoplete()
+    private void LevelComplete()
     {
         if (isComplete)
         {

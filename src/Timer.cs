@@ -57,14 +57,14 @@ public class Timer : GameElements
 
         // Elapsed time for the dialogue: TotalTime 120 and timeStart 45.5 give 74.5, shown as
         // 01:14.
-        float itime=TotalTime[levelnumber] - timeStart;
-        int it_minutes = Mathf.FloorToInt(itime / 60F);
-        int it_seconds = Mathf.FloorToInt(itime - it_minutes * 60);
-        string it_niceTime = string.Format("{00:00}:{1:00}", it_minutes, it_seconds);
+        float elapsedTime=TotalTime[levelnumber] - timeStart;
+        int elapsedMinutes = Mathf.FloorToInt(elapsedTime / 60F);
+        int elapsedSeconds = Mathf.FloorToInt(elapsedTime - elapsedMinutes * 60);
+        string elapsedNiceTime = string.Format("{00:00}:{1:00}", elapsedMinutes, elapsedSeconds);
 
 
-        timerText.text = string.Empty + niceTime;
-        DialogueTimeText.text = string.Empty + it_niceTime;
+        timerText.text = niceTime;
+        DialogueTimeText.text = elapsedNiceTime;
     }
 
     public void updateMedals()

@@ -16,11 +16,11 @@ public class loadesign : MonoBehaviour {
     /// <summary>
     /// Latches after the first interstitial so that later frames do not show it again.
     /// </summary>
-    bool showadds;
+    bool isAdShown;
     // Use this for initialization
     void Start () {
 
-        showadds = false;
+        isAdShown = false;
         asyn = Application.LoadLevelAsync("GamePlay");
         MidatixMonetization.instance.HideBannerAd();
         MidatixMonetization.instance.LoadInterstitial();
@@ -36,11 +36,11 @@ public class loadesign : MonoBehaviour {
         loadingBus.value = asyn.progress;
 
 
-        if (asyn.progress > 0.7f && !showadds)
+        if (asyn.progress > 0.7f && !isAdShown)
         {
            
             MidatixMonetization.instance.showInterstitialAd();
-            showadds = true;
+            isAdShown = true;
         }
     }
 }
