@@ -1,5 +1,5 @@
 /*
- * Jobs 12 to 21: the game play scene, from the objective to the last stop, and the player's controls.
+ * The game play scene, from the objective to the last stop, and the player's controls.
  */
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 /*
- * Jobs 1 to 11: the main menu, the garage, level and mode selection and the loading screens.
+ * The main menu, the garage, level and mode selection and the loading screens.
  */
 using UnityEngine;
 using UnityEngine.UI;

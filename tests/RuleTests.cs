@@ -1,5 +1,5 @@
 /*
- * The rules that the jobs rest on: fares by bus, records, unlocking, the last level, parking and
+ * The rules that the game rests on: fares by bus, records, unlocking, the last level, parking and
  * loading by build index.
  */
 using UnityEngine;
